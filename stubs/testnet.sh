@@ -2,6 +2,9 @@
 # Stand-in for a site network with two Velocity SNIB boards (run as root).
 # Network namespaces snib-tool (the tool's host), snib-board1 and snib-board2 are joined
 # by a bridge in snib-net; each board runs stubs/snib_board.py. Nothing leaves these namespaces.
+# It also stands in for the Velocity database host and its Windows sign-in: a Kerberos realm
+# (MIT krb5kdc on loopback in snib-tool, with a ticket for the user) and stubs/velocity_sql.py
+# holding the registry row IPv6MulticastAddress, named by the Velocity client's registry values.
 #   testnet.sh test   build, bring the network up, run the tests in snib-tool under Xvfb
 #   testnet.sh start  build, bring the network up, open the tool in snib-tool
 set -e
@@ -53,12 +56,36 @@ up()
     board 2 1002 2001:db8::12 $GROUP_ADDRESS%eth0 Device_IP_Address=192.0.2.12 Device_Port=3002 \
         Device_Subnet_Mask=255.255.255.0 Device_Default_Gateway=192.0.2.1 Device_Hostname=Warehouse \
         Device_IPv6_Address=2001:db8::99 Device_IPv6_Prefix_Len=64 Device_IPv6_Gateway=2001:db8::1 Device_IP_Mode=DHCP
-    sleep 1
+    velocity
 }
 
 in_tool()
 {
-    ip netns exec snib-tool env MONO_REGISTRY_PATH="$RUN/registry" SNIB_BOARD1=192.0.2.11 SNIB_BOARD2=192.0.2.12 "$@"
+    ip netns exec snib-tool env MONO_REGISTRY_PATH="$RUN/registry" KRB5_CONFIG="$RUN/krb5.conf" KRB5_KDC_PROFILE="$RUN/kdc.conf" \
+        KRB5CCNAME="FILE:$RUN/ccache" SNIB_BOARD1=192.0.2.11 SNIB_BOARD2=192.0.2.12 SNIB_GROUP="$GROUP" "$@"
+}
+
+velocity()
+{
+    GROUP="FF02::E005:0607%$(ip netns exec snib-tool cat /sys/class/net/eth0/ifindex)"
+    printf '[libdefaults]\ndefault_realm = VELOCITY.TEST\ndns_lookup_kdc = false\nrdns = false\n[realms]\nVELOCITY.TEST = {\nkdc = 127.0.0.1:8888\n}\n' >"$RUN/krb5.conf"
+    printf '[kdcdefaults]\nkdc_ports = 8888\nkdc_tcp_ports = 8888\n[realms]\nVELOCITY.TEST = {\ndatabase_name = %s\nkey_stash_file = %s\n}\n' \
+        "$RUN/principal" "$RUN/stash" >"$RUN/kdc.conf"
+    in_tool kdb5_util create -s -r VELOCITY.TEST -P velocity-master >/dev/null
+    for principal in velocity MSSQLSvc/localhost:1433; do
+        in_tool kadmin.local -q "addprinc -randkey $principal" >/dev/null
+    done
+    in_tool kadmin.local -q "ktadd -k $RUN/velocity.keytab velocity" >/dev/null
+    in_tool krb5kdc -n >"$RUN/kdc.log" 2>&1 &
+    sleep 1
+    in_tool kinit -kt "$RUN/velocity.keytab" velocity
+    python3 -c 'import sqlite3, sys; db = sqlite3.connect(sys.argv[1]); db.execute("create table registry(property, value)")
+db.execute("insert into registry values (?, ?)", ("IPv6MulticastAddress", sys.argv[2])); db.commit()' "$RUN/velocity.db" "$GROUP"
+    in_tool python3 "$ROOT/stubs/velocity_sql.py" 1433 "$RUN/velocity.db" >"$RUN/sql.log" 2>&1 &
+    mkdir -p "$RUN/registry/LocalMachine/software/torvodor electronics/velocity/client"
+    printf '<values>\n<value name="Database" type="string">Velocity</value>\n<value name="SQL Server" type="string">127.0.0.1,1433</value>\n</values>\n' \
+        >"$RUN/registry/LocalMachine/software/torvodor electronics/velocity/client/values.xml"
+    sleep 1
 }
 
 case "$1" in
