@@ -26,7 +26,7 @@ namespace SNIBConfigTool.Tests
             };
             objTimer.Start();
 
-            typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
+            Ui.WithSqlServer(null, () => typeof(Form1).Assembly.EntryPoint.Invoke(null, null));
 
             Assert.IsType<Form1>(objShown);
             Assert.Equal("SNIB Hunt and Configure", objShown.Text);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -40,6 +41,40 @@ namespace SNIBConfigTool.Tests
             {
                 Get<Button>(objForm, "btnClose").PerformClick();
                 Pump(100);
+                // The process would end here: its multicast receiver goes with it.
+                var objMulticastUtility = (MulticastUtility.MulticastUtility)typeof(Form1).GetField("_objMulticastUtility", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objForm);
+                if (objMulticastUtility != null)
+                {
+                    objMulticastUtility.StopReceiving();
+                }
+            }
+        }
+
+        // Runs objAction with the Velocity client's "SQL Server" value set to strSqlServer, or with no Velocity client values when it is null.
+        public static void WithSqlServer(string strSqlServer, Action objAction)
+        {
+            using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Torvodor Electronics\Velocity\Client"))
+            {
+                object objDatabase = objKey.GetValue("Database");
+                object objSqlServer = objKey.GetValue("SQL Server");
+                try
+                {
+                    if (strSqlServer == null)
+                    {
+                        objKey.DeleteValue("Database", false);
+                        objKey.DeleteValue("SQL Server", false);
+                    }
+                    else
+                    {
+                        objKey.SetValue("SQL Server", strSqlServer);
+                    }
+                    objAction();
+                }
+                finally
+                {
+                    objKey.SetValue("Database", objDatabase);
+                    objKey.SetValue("SQL Server", objSqlServer);
+                }
             }
         }
 
