@@ -7,6 +7,8 @@
 # holding the registry row IPv6MulticastAddress, named by the Velocity client's registry values.
 #   testnet.sh test   build, bring the network up, run the tests in snib-tool under Xvfb
 #   testnet.sh start  build, bring the network up, open the tool in snib-tool
+#   testnet.sh example TEXT  build, bring the network up unless it is, run examples/MulticastExample with TEXT
+#   testnet.sh down   take the network down
 set -e
 cd "$(dirname "$0")/.."
 ROOT=$PWD
@@ -62,25 +64,29 @@ up()
 in_tool()
 {
     ip netns exec snib-tool env MONO_REGISTRY_PATH="$RUN/registry" KRB5_CONFIG="$RUN/krb5.conf" KRB5_KDC_PROFILE="$RUN/kdc.conf" \
-        KRB5CCNAME="FILE:$RUN/ccache" SNIB_BOARD1=192.0.2.11 SNIB_BOARD2=192.0.2.12 SNIB_GROUP="$GROUP" "$@"
+        KRB5CCNAME="FILE:$RUN/ccache" SNIB_BOARD1=192.0.2.11 SNIB_BOARD2=192.0.2.12 SNIB_GROUP="$(group)" "$@"
+}
+
+group()
+{
+    echo "FF02::E005:0607%$(ip netns exec snib-tool cat /sys/class/net/eth0/ifindex)"
 }
 
 velocity()
 {
-    GROUP="FF02::E005:0607%$(ip netns exec snib-tool cat /sys/class/net/eth0/ifindex)"
     printf '[libdefaults]\ndefault_realm = VELOCITY.TEST\ndns_lookup_kdc = false\nrdns = false\n[realms]\nVELOCITY.TEST = {\nkdc = 127.0.0.1:8888\n}\n' >"$RUN/krb5.conf"
     printf '[kdcdefaults]\nkdc_ports = 8888\nkdc_tcp_ports = 8888\n[realms]\nVELOCITY.TEST = {\ndatabase_name = %s\nkey_stash_file = %s\n}\n' \
         "$RUN/principal" "$RUN/stash" >"$RUN/kdc.conf"
     in_tool kdb5_util create -s -r VELOCITY.TEST -P velocity-master >/dev/null
     for principal in velocity MSSQLSvc/localhost:1433; do
-        in_tool kadmin.local -q "addprinc -randkey $principal" >/dev/null
+        in_tool kadmin.local -q "addprinc -randkey $principal" >/dev/null 2>&1
     done
     in_tool kadmin.local -q "ktadd -k $RUN/velocity.keytab velocity" >/dev/null
     in_tool krb5kdc -n >"$RUN/kdc.log" 2>&1 &
     sleep 1
     in_tool kinit -kt "$RUN/velocity.keytab" velocity
     python3 -c 'import sqlite3, sys; db = sqlite3.connect(sys.argv[1]); db.execute("create table registry(property, value)")
-db.execute("insert into registry values (?, ?)", ("IPv6MulticastAddress", sys.argv[2])); db.commit()' "$RUN/velocity.db" "$GROUP"
+db.execute("insert into registry values (?, ?)", ("IPv6MulticastAddress", sys.argv[2])); db.commit()' "$RUN/velocity.db" "$(group)"
     in_tool python3 "$ROOT/stubs/velocity_sql.py" 1433 "$RUN/velocity.db" >"$RUN/sql.log" 2>&1 &
     mkdir -p "$RUN/registry/LocalMachine/software/torvodor electronics/velocity/client"
     printf '<values>\n<value name="Database" type="string">Velocity</value>\n<value name="SQL Server" type="string">127.0.0.1,1433</value>\n</values>\n' \
@@ -93,7 +99,7 @@ case "$1" in
         dotnet build SNIBConfigTool.slnx
         up
         trap down EXIT
-        in_tool xvfb-run -a dotnet test tests/SNIBConfigTool.Tests/bin/Debug/net48/SNIBConfigTool.Tests.dll
+        in_tool timeout 1800 xvfb-run -a dotnet test tests/SNIBConfigTool.Tests/bin/Debug/net48/SNIBConfigTool.Tests.dll
         ;;
     start)
         dotnet build SNIBConfigTool.slnx
@@ -105,8 +111,16 @@ case "$1" in
             in_tool xvfb-run -a -s "-screen 0 1024x768x24" mono 002_SNIBConfigTool/src/SNIBConfigTool/bin/Debug/net48/SNIBConfigTool.exe
         fi
         ;;
+    example)
+        dotnet build SNIBConfigTool.slnx >/dev/null
+        [ -e /run/netns/snib-tool ] || up
+        in_tool sh -c 'mono examples/MulticastExample/bin/Debug/net48/MulticastExample.exe "$SNIB_GROUP" "$0"' "$2"
+        ;;
+    down)
+        down
+        ;;
     *)
-        echo "usage: $0 test|start" >&2
+        echo "usage: $0 test|start|example TEXT|down" >&2
         exit 2
         ;;
 esac

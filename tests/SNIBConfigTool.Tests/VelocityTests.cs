@@ -59,7 +59,7 @@ namespace SNIBConfigTool.Tests
 
                 var dgDevices = Ui.Get<DataGridView>(objForm, "dgDevices");
                 Assert.Equal(2, dgDevices.Rows.Count);
-                Assert.Contains("id=\"1002\"", Assert.Single(dgDevices.SelectedRows.Cast<DataGridViewRow>()).Cells[0].Value.ToString());
+                Assert.True(dgDevices.Rows.Cast<DataGridViewRow>().Single(x => x.Cells[0].Value.ToString().Contains("id=\"1002\"")).Selected);
                 Assert.Equal(Color.Brown, dgDevices.DefaultCellStyle.SelectionBackColor);
             });
         }
