@@ -12,11 +12,14 @@ namespace SNIBConfigTool.Tests
     {
         private static readonly string strBoard2 = Environment.GetEnvironmentVariable("SNIB_BOARD2");
 
-        [Fact]
-        public void SearchAllListsEachBoardOnce()
+        [Theory]
+        [InlineData("rdIpv4")]
+        [InlineData("rdIpv6")]
+        public void SearchAllListsEachBoardOnce(string strNetworkType)
         {
             Ui.Run(objForm =>
             {
+                Ui.Get<RadioButton>(objForm, strNetworkType).Checked = true;
                 string[] arrRows = Ui.Search(objForm, 2);
 
                 Assert.Equal(2, arrRows.Length);

@@ -51,16 +51,15 @@ namespace SNIBConfigTool.Tests
             Discover(queStopped);
             int iCount = queStopped.Count;
 
-            using (var objClient = new UdpClient(new IPEndPoint(IPAddress.IPv6Any, 19003)))
+            // The boards answer this on port 19003 too, where the stopped receiver was.
+            using (var objClient = new UdpClient(AddressFamily.InterNetworkV6))
             {
                 byte[] arrWhois = Encoding.ASCII.GetBytes("<whoisipv6 host=\"test\"/>");
                 objClient.Send(arrWhois, arrWhois.Length, new IPEndPoint(IPAddress.Parse(strGroup), 19002));
-                objClient.Client.ReceiveTimeout = 2000;
-                IPEndPoint objBoard = null;
-                Assert.Contains("<device type", Encoding.ASCII.GetString(objClient.Receive(ref objBoard)));
             }
-            Thread.Sleep(500);
+            Thread.Sleep(1500);
 
+            Assert.NotEqual(0, iCount);
             Assert.Equal(iCount, queStopped.Count);
         }
     }

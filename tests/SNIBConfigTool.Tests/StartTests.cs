@@ -11,6 +11,7 @@ namespace SNIBConfigTool.Tests
         {
             Form objShown = null;
             string strMulticast = null;
+            bool bIpv4 = false, bSearchAll = false;
             var objTimer = new Timer { Interval = 200 };
             objTimer.Tick += (sender, e) =>
             {
@@ -19,8 +20,8 @@ namespace SNIBConfigTool.Tests
                 {
                     objTimer.Stop();
                     strMulticast = Ui.Get<TextBox>(objShown, "txtIPv6MulticastAddress").Text;
-                    Assert.True(Ui.Get<RadioButton>(objShown, "rdIpv4").Checked);
-                    Assert.True(Ui.Get<RadioButton>(objShown, "radSearchAll").Checked);
+                    bIpv4 = Ui.Get<RadioButton>(objShown, "rdIpv4").Checked;
+                    bSearchAll = Ui.Get<RadioButton>(objShown, "radSearchAll").Checked;
                     objShown.Close();
                 }
             };
@@ -31,6 +32,7 @@ namespace SNIBConfigTool.Tests
             Assert.IsType<Form1>(objShown);
             Assert.Equal("SNIB Hunt and Configure", objShown.Text);
             Assert.Equal("FF02::E005:0607", strMulticast);
+            Assert.True(bIpv4 && bSearchAll);
         }
     }
 }

@@ -82,9 +82,12 @@ namespace SNIBConfigTool.Tests
         public static string[] Search(Form1 objForm, int iRows)
         {
             var dgDevices = Get<DataGridView>(objForm, "dgDevices");
-            Get<Button>(objForm, "btnSearch").PerformClick();
-            PumpUntil(() => dgDevices.Rows.Count >= iRows, 5000);
-            Pump(1000);
+            Assert.Empty(Answer("OK", () =>
+            {
+                Get<Button>(objForm, "btnSearch").PerformClick();
+                PumpUntil(() => dgDevices.Rows.Count >= iRows, 5000);
+                Pump(1000);
+            }));
             return dgDevices.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value.ToString()).ToArray();
         }
 

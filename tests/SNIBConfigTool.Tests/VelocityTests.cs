@@ -34,20 +34,6 @@ namespace SNIBConfigTool.Tests
         }
 
         [Fact]
-        public void Ipv6SearchAllListsEachBoardOnce()
-        {
-            Ui.Run(objForm =>
-            {
-                Ipv6Search(objForm);
-
-                var arrRows = Ui.Get<DataGridView>(objForm, "dgDevices").Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value.ToString()).ToArray();
-                Assert.Equal(2, arrRows.Length);
-                Assert.Single(arrRows, x => x.Contains("id=\"1001\""));
-                Assert.Single(arrRows, x => x.Contains("id=\"1002\""));
-            });
-        }
-
-        [Fact]
         public void Ipv6SearchSpecificDeviceSelectsThatBoard()
         {
             Ui.Run(objForm =>
