@@ -69,7 +69,7 @@ in_tool()
 
 group()
 {
-    echo "FF02::E005:0607%$(ip netns exec snib-tool cat /sys/class/net/eth0/ifindex)"
+    echo "$GROUP_ADDRESS%$(ip netns exec snib-tool cat /sys/class/net/eth0/ifindex)"
 }
 
 velocity()

@@ -72,10 +72,7 @@ namespace SNIBConfigTool.Tests
                 Ui.Get<MaskedTextBox>(objForm, "txtPort").Text = "3102";
                 Ui.Get<TextBox>(objForm, "txtIPv4Gateway").Text = "192.0.2.254";
 
-                Ui.Answer("Yes", () => Ui.Get<Button>(objForm, "btnSave").PerformClick());
-                Ui.Pump(500);
-                Ui.Search(objForm, 2);
-                Ui.DoubleClick(objForm, "1002");
+                Ui.SendAndReload(objForm, "Yes", "1002");
 
                 Assert.Equal(strHostName, Ui.Text(objForm, "txtHostName"));
                 Assert.Equal("3102", Ui.Text(objForm, "txtPort"));
@@ -95,10 +92,7 @@ namespace SNIBConfigTool.Tests
                 string[] arrNo = Ui.Answer("No", () => Ui.Get<Button>(objForm, "btnSave").PerformClick());
                 Ui.Get<TextBox>(objForm, "txtHostName").Text = "";
                 Ui.Get<MaskedTextBox>(objForm, "txtPort").Text = "3999";
-                string[] arrEmpty = Ui.Answer("OK", () => Ui.Get<Button>(objForm, "btnSave").PerformClick());
-                Ui.Pump(500);
-                Ui.Search(objForm, 2);
-                Ui.DoubleClick(objForm, "1002");
+                string[] arrEmpty = Ui.SendAndReload(objForm, "OK", "1002");
 
                 Assert.Equal(new[] { "Are you sure to download above values?" }, arrNo);
                 Assert.Equal(new[] { "Please enter a Host Name" }, arrEmpty);

@@ -91,6 +91,16 @@ namespace SNIBConfigTool.Tests
             return dgDevices.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value.ToString()).ToArray();
         }
 
+        // Clicks Send To Device, answers its message boxes with strButton, then searches again and double-clicks the board's row. Returns the texts shown.
+        public static string[] SendAndReload(Form1 objForm, string strButton, string strDeviceId)
+        {
+            string[] arrTexts = Answer(strButton, () => Get<Button>(objForm, "btnSave").PerformClick());
+            Pump(500);
+            Search(objForm, 2);
+            DoubleClick(objForm, strDeviceId);
+            return arrTexts;
+        }
+
         public static void DoubleClick(Form1 objForm, string strDeviceId)
         {
             var dgDevices = Get<DataGridView>(objForm, "dgDevices");

@@ -73,10 +73,7 @@ namespace SNIBConfigTool.Tests
                 Ui.Get<TextBox>(objForm, "txtIPv6PrefixLen").Text = "48";
                 Ui.Get<TextBox>(objForm, "txtIPv6Gateway").Text = "2001:db8::fe";
 
-                Ui.Answer("Yes", () => Ui.Get<Button>(objForm, "btnSave").PerformClick());
-                Ui.Pump(500);
-                Ipv6Search(objForm);
-                Ui.DoubleClick(objForm, "1001");
+                Ui.SendAndReload(objForm, "Yes", "1001");
 
                 Assert.Equal("48", Ui.Text(objForm, "txtIPv6PrefixLen"));
                 Assert.Equal("2001:db8::fe", Ui.Text(objForm, "txtIPv6Gateway"));
@@ -95,10 +92,7 @@ namespace SNIBConfigTool.Tests
                 Ui.Get<TextBox>(objForm, "txtIPv6Address").Text = "192.0.2.99";
                 Ui.Get<TextBox>(objForm, "txtIPv6PrefixLen").Text = "99";
 
-                string[] arrTexts = Ui.Answer("OK", () => Ui.Get<Button>(objForm, "btnSave").PerformClick());
-                Ui.Pump(500);
-                Ipv6Search(objForm);
-                Ui.DoubleClick(objForm, "1001");
+                string[] arrTexts = Ui.SendAndReload(objForm, "OK", "1001");
 
                 Assert.Equal(new[] { "Please enter a Valid Ip Address" }, arrTexts);
                 Assert.NotEqual("99", Ui.Text(objForm, "txtIPv6PrefixLen"));
