@@ -42,7 +42,7 @@ namespace MulticastUtility
         public event MulticastReceiverEventHandler OnMulticastDataReceived;
 
         private Socket _socketMulticastReceiver;
-        private static AsyncCallback _asynchDataTransferCallBack;
+        private AsyncCallback _asynchDataTransferCallBack;
 
         private sealed class Listener
         {
@@ -161,6 +161,7 @@ namespace MulticastUtility
                     _socketMulticastReceiver.Close();
                     socketPacket.Socket.Close();
                     _socketMulticastReceiver.Dispose();
+                    boolConstructorCalled = true;
                 }
             }
             catch (Exception)

@@ -45,6 +45,41 @@ namespace SNIBConfigTool.Tests
         }
 
         [Fact]
+        public void DiscoverAfterStopReceivingHearsTheBoardsAgain()
+        {
+            var queLines = new ConcurrentQueue<string>();
+            var objMulticastUtility = Discover(queLines);
+            int iCount = queLines.Count;
+
+            Assert.Empty(Ui.Answer("OK", () => objMulticastUtility.SendDiscoverMessage(strGroup, "19002", "19003")));
+            Thread.Sleep(1500);
+            objMulticastUtility.StopReceiving();
+
+            Assert.NotEqual(0, iCount);
+            Assert.Equal(2 * iCount, queLines.Count);
+        }
+
+        [Fact]
+        public void TwoUtilitiesEachRaiseTheirOwnAnswers()
+        {
+            var queFirst = new ConcurrentQueue<string>();
+            var queSecond = new ConcurrentQueue<string>();
+            var objFirst = new MulticastUtility.MulticastUtility();
+            objFirst.OnMulticastDataReceived += queFirst.Enqueue;
+            objFirst.SendDiscoverMessage(strGroup, "19002", "19003");
+            // The boards answer on 19003 only, so the second utility's port 19004 stays quiet.
+            var objSecond = new MulticastUtility.MulticastUtility();
+            objSecond.OnMulticastDataReceived += queSecond.Enqueue;
+            objSecond.SendDiscoverMessage(strGroup, "19002", "19004");
+            Thread.Sleep(1500);
+            objFirst.StopReceiving();
+            objSecond.StopReceiving();
+
+            Assert.Equal(2, queFirst.Count(x => x.StartsWith("<device type=\"SNIB2\" id=\"1001\"")));
+            Assert.Empty(queSecond);
+        }
+
+        [Fact]
         public void StopReceivingRaisesNoLaterEvent()
         {
             var queStopped = new ConcurrentQueue<string>();

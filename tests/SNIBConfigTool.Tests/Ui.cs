@@ -19,10 +19,10 @@ namespace SNIBConfigTool.Tests
             return (T)objForm.Controls.Find(strName, true).Single();
         }
 
-        // The program makes one Form1 a process; its static receive callback is cleared so that each window starts as in a new process.
+        // A control touched from a thread other than its own throws, as under .NET's debugger.
         public static Form1 Open()
         {
-            typeof(Form1).GetField("_asynchDataTransferCallBack", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Control.CheckForIllegalCrossThreadCalls = true;
             var objForm = new Form1();
             objForm.Show();
             Pump(200);

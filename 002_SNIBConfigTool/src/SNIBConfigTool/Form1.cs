@@ -24,7 +24,7 @@ namespace SNIBConfigTool
         private IPEndPoint _receiveIpEndPoint;
         private MulticastUtility.MulticastUtility _objMulticastUtility;
         private string _strSearchIPAddress = string.Empty;
-        private static AsyncCallback _asynchDataTransferCallBack;
+        private AsyncCallback _asynchDataTransferCallBack;
         private string _strDeviceId;
         private ConcurrentDictionary<string, DeviceConfigurations> _dicDeviceConfigurations;
         private List<string> _lsDiscoveredList;
@@ -604,9 +604,12 @@ namespace SNIBConfigTool
                     {
                         if (strActiveIpv6Address.Trim() == _strSearchIPAddress.Trim())
                         {
-                            dgDevices.Rows[_IpSearchRowInex].Selected = true;
-                            dgDevices.DefaultCellStyle.SelectionBackColor = Color.Brown;
-                            dgDevices.DefaultCellStyle.SelectionForeColor = Color.Yellow;
+                            dgDevices.Invoke((MethodInvoker)(() =>
+                            {
+                                dgDevices.Rows[_IpSearchRowInex].Selected = true;
+                                dgDevices.DefaultCellStyle.SelectionBackColor = Color.Brown;
+                                dgDevices.DefaultCellStyle.SelectionForeColor = Color.Yellow;
+                            }));
                         }
                     }
 
