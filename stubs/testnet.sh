@@ -106,9 +106,9 @@ case "$1" in
         up
         trap down EXIT
         if [ -n "$DISPLAY" ]; then
-            in_tool mono 002_SNIBConfigTool/src/SNIBConfigTool/bin/Debug/net48/SNIBConfigTool.exe
+            in_tool mono src/SNIBConfigTool/bin/Debug/net48/SNIBConfigTool.exe
         else
-            in_tool xvfb-run -a -s "-screen 0 1024x768x24" mono 002_SNIBConfigTool/src/SNIBConfigTool/bin/Debug/net48/SNIBConfigTool.exe
+            in_tool xvfb-run -a -s "-screen 0 1024x768x24" mono src/SNIBConfigTool/bin/Debug/net48/SNIBConfigTool.exe
         fi
         ;;
     example)
