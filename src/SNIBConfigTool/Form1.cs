@@ -29,7 +29,7 @@ namespace SNIBConfigTool
         private ConcurrentDictionary<string, DeviceConfigurations> _dicDeviceConfigurations;
         private List<string> _lsDiscoveredList;
         private DataTable dtDevicesDataTable;
-        private int _IpSearchRowInex;
+        private int _IpSearchRowIndex;
         #endregion
 
         #region Constructor
@@ -114,8 +114,8 @@ namespace SNIBConfigTool
 
                 if (rdIpv6.Checked)
                 {
-                    _IpSearchRowInex = 0;
-                    SearchPIV6Devices();
+                    _IpSearchRowIndex = 0;
+                    SearchIPv6Devices();
                 }
                 else
                 {
@@ -566,7 +566,7 @@ namespace SNIBConfigTool
             }
         }
 
-        private void SearchPIV6Devices()
+        private void SearchIPv6Devices()
         {
             if (_objMulticastUtility != null)
             {
@@ -606,7 +606,7 @@ namespace SNIBConfigTool
                         {
                             dgDevices.Invoke((MethodInvoker)(() =>
                             {
-                                dgDevices.Rows[_IpSearchRowInex].Selected = true;
+                                dgDevices.Rows[_IpSearchRowIndex].Selected = true;
                                 dgDevices.DefaultCellStyle.SelectionBackColor = Color.Brown;
                                 dgDevices.DefaultCellStyle.SelectionForeColor = Color.Yellow;
                             }));
@@ -617,7 +617,7 @@ namespace SNIBConfigTool
                     DeviceConfigurations objDeviceConfigurations = new DeviceConfigurations();
                     _dicDeviceConfigurations.AddOrUpdate(strDeviceId, objDeviceConfigurations, (key, oldvalue) => objDeviceConfigurations);           
 
-                    _IpSearchRowInex++;
+                    _IpSearchRowIndex++;
                     
                 }
             }
