@@ -137,11 +137,11 @@ namespace SNIBConfigTool
                     _dicDeviceConfigurations = new ConcurrentDictionary<string, DeviceConfigurations>();
                     _lsDiscoveredList = new List<string>();
 
-                    var strIPAddress = radSearchAll.Checked ? System.Net.IPAddress.Parse("255.255.255.255") : System.Net.IPAddress.Parse(txtIPAddress.Text);
+                    var objIPAddress = radSearchAll.Checked ? System.Net.IPAddress.Broadcast : System.Net.IPAddress.Parse(txtIPAddress.Text);
 
 
                     _udpClient = new UdpClient { EnableBroadcast = true };
-                    IPEndPoint objRemoteIpEndPoint = new IPEndPoint(strIPAddress, 19002);
+                    IPEndPoint objRemoteIpEndPoint = new IPEndPoint(objIPAddress, 19002);
                     byte[] sendBytes = Encoding.ASCII.GetBytes("<whois host=\"Torvodor Electronics/Velocity 3.0 Snark/Jan. 2004\"/>");
                     _udpClient.Send(sendBytes, sendBytes.Length, objRemoteIpEndPoint);
 
